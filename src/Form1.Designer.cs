@@ -1135,7 +1135,7 @@ namespace Esc2_counter_remote
                         // Check if the sheet with the desired name was found
                         if (sheet != null)
                         {
-                            foreach (var row in workbookPart.GetPartById(sheet.Id).Worksheet.Elements<DocumentFormat.OpenXml.Spreadsheet.SheetData>().First().Elements<DocumentFormat.OpenXml.Spreadsheet.Row>())
+                            foreach (var row in ((DocumentFormat.OpenXml.Packaging.WorksheetPart)workbookPart.GetPartById(sheet.Id)).Worksheet.Elements<DocumentFormat.OpenXml.Spreadsheet.SheetData>().First().Elements<DocumentFormat.OpenXml.Spreadsheet.Row>())
                             {
                                 List<string> dataRow = new List<string>();
                                 int colIndex = 0;
@@ -1274,7 +1274,7 @@ namespace Esc2_counter_remote
             return sum - 1;
         }
 
-        private string GetCellValue(DocumentFormat.OpenXml.Packaging.WorkbookPart workbookPart, DocumentFormat.OpenXml.Spreadsheet.Cell cell)
+        internal static string GetCellValue(DocumentFormat.OpenXml.Packaging.WorkbookPart workbookPart, DocumentFormat.OpenXml.Spreadsheet.Cell cell)
         {
             if (cell.DataType == null)
             {
@@ -2997,7 +2997,7 @@ namespace Esc2_counter_remote
 
         private void editSeedParaToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string filePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SeedPara_1.txt");
+            string filePath = Path.Combine(exePath, "essential file", "SeedPara.txt");
 
             editSeed t_seedform = new editSeed(d_seedPara,filePath);
             t_seedform.TopMost = true;
