@@ -195,6 +195,11 @@ namespace Esc2_counter_remote
             {
                 try
                 {
+                    // Mono never raises DataReceived, so there the loop reads the port itself.
+                    if (isMono && this.serialPort.BytesToRead > 0)
+                    {
+                        serialPort_DataReceived(this.serialPort, null);
+                    }
                     // Count is read without the lock; the lock is taken only to remove the chunk.
                     if (data_in.Count > 0)
                     {
@@ -348,6 +353,7 @@ namespace Esc2_counter_remote
             return result;
         }
         private cLogger logger;
+        private static readonly bool isMono = Type.GetType("Mono.Runtime") != null;
         private bool iFlagg;
         private bool iFinish;
         private SerialPort serialPort;

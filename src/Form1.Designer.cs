@@ -1712,6 +1712,7 @@ namespace Esc2_counter_remote
             bt_stop.Enabled = true;
             bt_dump.Enabled = true;
             bt_done.Enabled = true;
+            bt_reset.Enabled = true;
         }
 
         void enableControls()
@@ -1791,7 +1792,8 @@ namespace Esc2_counter_remote
 
             int batchNo_count = 0;
            
-            while (esc2Serial.IsOpen() && bt_disconnect.Enabled == true)
+            // Mono disables the main window, and so the button, while a modal dialog shows.
+            while (esc2Serial.IsOpen() && (bt_disconnect.Enabled == true || !Enabled))
             {
                 string strRecv = esc2Serial.Get_data();
                 if (strRecv != "")    // receive the command reply
@@ -2805,13 +2807,14 @@ namespace Esc2_counter_remote
             bt_delete.Visible = false;
             tb_IDinput.Enabled = false;
             bt_done.Enabled = true;
+            bt_reset.Enabled = true;
         }
 
         private void delete_Click(object sender, EventArgs e)
         {
             if (bt_delete.Text == "Repeat")
             {
-                rowNo_curr = 0;
+                rowNo_curr = 1;
                 itemNew_List.Clear();
 
                 string packedID = tb_IDinput.Text;
@@ -2827,8 +2830,8 @@ namespace Esc2_counter_remote
                     item.SubItems[1].Text = packedID;
                     cropCm ccm = cropCm_List[i];
                     item.SubItems[2].Text = cb_Crop.Text;
-                    item.SubItems[3].Text = ccm.kernelNo_perpack;
-                    item.SubItems[4].Text = ccm.package_No;
+                    item.SubItems[3].Text = ccm.package_No;
+                    item.SubItems[4].Text = ccm.kernelNo_perpack;
                     item.BackColor = Color.LightPink;
 
                 }

@@ -193,7 +193,7 @@ namespace Esc2_counter_remote.Tests
             return form =>
             {
                 var combos = form.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ToList();
-                var nameBox = combos.First(c => !c.Text.Contains("*."));
+                var nameBox = combos.First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
                 nameBox.Text = path;
                 form.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
             };
