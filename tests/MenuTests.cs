@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -245,6 +247,63 @@ namespace Esc2_counter_remote.Tests
                 Ui.Answering(() => Ui.Menu(f, "exitToolStripMenuItem"), Ui.Click("Yes"));
                 Assert.True(f.IsDisposed);
             });
+        }
+
+        [Fact]
+        public void Print_makes_a_pdf_page_for_each_twenty_rows()
+        {
+            Process.Start("bash", Path.Combine(Ui.ExeDir, "..", "..", "..", "..", "stubs", "printer.sh")).WaitForExit();
+            string pdfDir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            Directory.CreateDirectory(pdfDir);
+            var before = new HashSet<string>(Directory.GetFiles(pdfDir));
+            Ui.WithForm(f =>
+            {
+                AddRows(f, Enumerable.Repeat("Complete", 25).ToArray());
+                Ui.Answering(() => Ui.Menu(f, "printToolStripMenuItem"), Ui.Message("Clear items in the List after printing", "No"), Ui.Click("OK"));
+            });
+            string pdf = null;
+            for (int i = 0; i < 300 && pdf == null; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                pdf = Directory.GetFiles(pdfDir).FirstOrDefault(p => !before.Contains(p) && File.ReadAllText(p).Contains("%%EOF"));
+            }
+            Assert.NotNull(pdf);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(pdf), @"/Type\s*/Page[^s]").Count);
+        }
+
+        [Fact]
+        public void Help_manual_goes_to_the_viewer_and_a_missing_file_gives_the_message()
+        {
+            string bin = Directory.CreateDirectory(Path.GetDirectoryName(Ui.TempPath("opened.txt")) + "/bin").FullName;
+            string record = Ui.TempPath("opened.txt");
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\nprintf '%s' \"$1\" > " + record + "\n");
+            Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            string manual = Path.Combine(Ui.ExeDir, "ESC2-TSR USER MANUAL.pdf");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                Ui.WithForm(f =>
+                {
+                    Ui.Menu(f, "manualToolStripMenuItem");
+                    Ui.WaitFor(() => File.Exists(record) && File.ReadAllText(record) != "", "the viewer");
+                    Assert.Equal(manual, File.ReadAllText(record));
+
+                    File.Move(manual, manual + ".away");
+                    try
+                    {
+                        Ui.Answering(() => Ui.Menu(f, "manualToolStripMenuItem"), Ui.Message("Manual file not found."));
+                    }
+                    finally
+                    {
+                        File.Move(manual + ".away", manual);
+                    }
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
         }
     }
 }
