@@ -154,8 +154,8 @@ namespace Esc2_counter_remote
         }
 
         /// <summary>
-        /// Runs on a serial port worker thread, so data_in is shared with pre_data and guarded by
-        /// _datalock.
+        /// Runs on a serial port worker thread (on Mono, on the framing thread), so data_in is
+        /// shared with pre_data and guarded by _datalock.
         /// </summary>
         private void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
