@@ -196,7 +196,7 @@ namespace Esc2_counter_remote
                 try
                 {
                     // Mono never raises DataReceived, so there the loop reads the port itself.
-                    if (isMono && this.serialPort.BytesToRead > 0)
+                    if (Program.isMono && this.serialPort.BytesToRead > 0)
                     {
                         serialPort_DataReceived(this.serialPort, null);
                     }
@@ -353,7 +353,6 @@ namespace Esc2_counter_remote
             return result;
         }
         private cLogger logger;
-        private static readonly bool isMono = Type.GetType("Mono.Runtime") != null;
         private bool iFlagg;
         private bool iFinish;
         private SerialPort serialPort;

@@ -3144,7 +3144,7 @@ namespace Esc2_counter_remote
             if (File.Exists(pdfPath))
             {
                 // Start the process with the default PDF viewer
-                Process.Start(new ProcessStartInfo(isMono ? "xdg-open" : pdfPath, isMono ? "\"" + pdfPath.Replace('\\', '/') + "\"" : "")
+                Process.Start(new ProcessStartInfo(Program.isMono ? "xdg-open" : pdfPath, Program.isMono ? "\"" + pdfPath.Replace('\\', '/') + "\"" : "")
                 {
                     UseShellExecute = true
                 });
@@ -3163,7 +3163,7 @@ namespace Esc2_counter_remote
             if (File.Exists(pdfPath))
             {
                 // Start the process with the default PDF viewer
-                Process.Start(new ProcessStartInfo(isMono ? "xdg-open" : pdfPath, isMono ? "\"" + pdfPath.Replace('\\', '/') + "\"" : "")
+                Process.Start(new ProcessStartInfo(Program.isMono ? "xdg-open" : pdfPath, Program.isMono ? "\"" + pdfPath.Replace('\\', '/') + "\"" : "")
                 {
                     UseShellExecute = true
                 });

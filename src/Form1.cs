@@ -1,4 +1,3 @@
-using System;
 using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
@@ -21,10 +20,6 @@ namespace Esc2_counter_remote
         /// </summary>
         private int rowNo_curr = 0;
         private int old_batchNo = 0;
-        /// <summary>
-        /// Mono cannot shell-execute a document, so the Help items hand it to xdg-open there.
-        /// </summary>
-        private static readonly bool isMono = Type.GetType("Mono.Runtime") != null;
 
         public Form1()
         {
