@@ -54,12 +54,7 @@ namespace Esc2_counter_remote
             }
             foreach (List<string> row in rows)
             {
-                ListViewItem item = new ListViewItem(row.Count > 0 ? row[0] : "");
-                for (int i = 1; i < row.Count; i++)
-                {
-                    item.SubItems.Add(row[i]);
-                }
-                lv_record.Items.Add(item);
+                lv_record.Items.Add(new ListViewItem(row.ToArray()));
             }
         }
     }

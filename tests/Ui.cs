@@ -181,7 +181,7 @@ namespace Esc2_counter_remote.Tests
             {
                 string text = (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) ?? form.Text;
                 Assert.Contains(expectedMessage, text);
-                All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+                Click(button)(form);
             };
         }
 
