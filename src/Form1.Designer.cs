@@ -1710,6 +1710,7 @@ namespace Esc2_counter_remote
             cb_Crop.Enabled = false;
             bt_start.Enabled = false;
             bt_stop.Enabled = true;
+            bt_stop.Text = "Stop";
             bt_dump.Enabled = true;
             bt_done.Enabled = true;
             bt_reset.Enabled = true;
@@ -1976,8 +1977,8 @@ namespace Esc2_counter_remote
                 {
                     int lastIndex = listView1.Items.Count - 1;
                     ListViewItem item = listView1.Items[lastIndex];
-                    item.SubItems[6].Text = "Incomplete";
-                    item.SubItems[7].Text = tb_count.Text;
+                    item.SubItems[6].Text = tb_count.Text;
+                    item.SubItems[7].Text = "Incomplete";
                     listView1.Items[listView1.Items.Count - 1].BackColor = Color.Brown;
                     itemState_List[lastIndex] = "Incomplete";
                 }
@@ -2339,6 +2340,7 @@ namespace Esc2_counter_remote
                         }
                         while (batchinput_loop == true);
 
+                        bt_delete.Text = "Delete";
                         bt_delete.Visible = true;
                         bt_delete.Enabled = true;
 
@@ -2473,6 +2475,7 @@ namespace Esc2_counter_remote
             cb_packetID.Checked = false;
             bt_delete.Visible = false;
             rowNo_curr = 0;
+            batchNo = 0;
             itemNew_List.Clear();
             tb_IDinput.Clear();
             tb_IDinput.Focus();
@@ -2509,12 +2512,15 @@ namespace Esc2_counter_remote
 
         private void dump()
         {
+            messageForm shown = msgForm;
             while (true)
             {
                 if (msgForm == null || msgForm.IsDisposed == true)
                 {
                     break;
                 }
+                if (msgForm != shown) return;   // another Dump went out while this one waited
+                Application.DoEvents();
                 System.Threading.Thread.Sleep(100);
             }
 
@@ -2664,9 +2670,9 @@ namespace Esc2_counter_remote
                 }
                 else
                 {
-                    for (int mm = rowNo_curr; mm < itemtemp; mm++)
+                    for (int mm = rowNo_curr; mm <= itemtemp; mm++)
                     {
-                        ListViewItem item = itemNew_List[rowNo_curr - 1];
+                        ListViewItem item = itemNew_List[mm - 1];
                         item.SubItems[6].Text = tb_count.Text;
                         item.SubItems[7].Text = "inComplete";
                         item.BackColor = Color.Brown;
@@ -2690,6 +2696,7 @@ namespace Esc2_counter_remote
                 item.EnsureVisible();
 
                 saveInventory(item.SubItems[1].Text, tb_count.Text);
+                cb_Crop.Enabled = true;
             }
 
             bFinished = false;
@@ -2755,7 +2762,11 @@ namespace Esc2_counter_remote
             logger.Log("Send-->Reset: " + str, cLogger.LogLevel.INFO);
 
             clear_curData();
+            itemNew_List.Clear();
             bt_reset.Enabled = false;
+            bt_done.Enabled = false;
+            bt_stop.Enabled = false;
+            if (rd_totalizer.Checked) cb_Crop.Enabled = true;
             tb_IDinput.Clear();
             batchNo = 0;
             entryNo = 0;
@@ -2808,6 +2819,7 @@ namespace Esc2_counter_remote
             tb_IDinput.Enabled = false;
             bt_done.Enabled = true;
             bt_reset.Enabled = true;
+            bt_stop.Text = "Stop";
         }
 
         private void delete_Click(object sender, EventArgs e)

@@ -199,6 +199,32 @@ namespace Esc2_counter_remote.Tests
                             Assert.Equal(new[] { "B1", "Wheat", "2", "50" }, Enumerable.Range(1, 4).Select(i => Row(f, 2).SubItems[i].Text));
                         }
                     }
+
+                    // A totalize count after the batch auto-dumps.
+                    Ui.Get<RadioButton>(f, "rd_totalizer").PerformClick();
+                    EnterId(f, "T1");
+                    Assert.StartsWith("P|Wheat|1|1|0|", counter.Next());
+                    counter.Reply("Full");
+                    counter.Reply("Empty");
+                    Assert.Equal("C|Dump", counter.Next());
+                    counter.Reply("Dump");
+                    Ui.WaitFor(() => Application.OpenForms.Cast<Form>().All(m => m.Text != "Dump form"), "the dump");
+                    Ui.Get<Button>(f, "bt_done").PerformClick();
+                    Assert.Equal("C|Reset", counter.Next());
+
+                    // A new batch's lines can be deleted; Done marks the line still counting.
+                    Ui.Get<RadioButton>(f, "rd_batch").PerformClick();
+                    Ui.Answering(() => EnterId(f, "B2"), BatchLine(3, 7, "Next"), BatchLine(1, 8, "OK"));
+                    Assert.Equal("Delete", Ui.Get<Button>(f, "bt_delete").Text);
+                    Ui.Get<Button>(f, "bt_delete").PerformClick();
+                    Assert.Equal(6, Ui.Get<ListView>(f, "listView1").Items.Count);
+                    Ui.Get<Button>(f, "bt_start").PerformClick();
+                    Assert.Equal("P|Wheat|1|7|3|0|0|0|180|Start", counter.Next());
+                    counter.Count(5, 1);
+                    Ui.WaitFor(() => Text(f, "tb_count") == "5", "the count");
+                    Ui.Get<Button>(f, "bt_done").PerformClick();
+                    Assert.Equal("C|Reset", counter.Next());
+                    Assert.Equal(new[] { "5", "inComplete" }, new[] { Row(f, 5).SubItems[6].Text, Row(f, 5).SubItems[7].Text });
                 });
             }
         }
@@ -302,6 +328,65 @@ namespace Esc2_counter_remote.Tests
                     Ui.Get<Button>(f, "bt_reset").PerformClick();
                     Assert.Equal("C|Reset", counter.Next());
                     Assert.True(Ui.Get<TextBox>(f, "tb_IDinput").Enabled);
+                });
+            }
+        }
+
+        [Fact]
+        public void Totalize_count_ends_by_done_reset_or_disconnect()
+        {
+            using (var counter = new Counter())
+            {
+                Ui.WithForm(f =>
+                {
+                    Connect(f, counter);
+                    var stop = Ui.Get<Button>(f, "bt_stop");
+                    EnterId(f, "S1");
+                    Assert.StartsWith("P|", counter.Next());
+                    counter.Count(40, 1);
+                    stop.PerformClick();
+                    Assert.Equal("C|Stop", counter.Next());
+
+                    // Dump pressed while "Sample ready" shows goes once the counter's Empty closes it.
+                    counter.Reply("Full");
+                    Ui.WaitFor(() => Application.OpenForms.Cast<Form>().Any(m => m.Text == "Warning"), "Sample ready");
+                    using (new System.Threading.Timer(_ => counter.Reply("Empty"), null, 500, System.Threading.Timeout.Infinite))
+                    {
+                        Ui.Get<Button>(f, "bt_dump").PerformClick();
+                    }
+                    Assert.Equal("C|Dump", counter.Next());
+                    counter.Reply("Dump");
+                    Ui.WaitFor(() => Application.OpenForms.Cast<Form>().All(m => m.Text != "Dump form"), "the dump");
+
+                    Ui.Get<Button>(f, "bt_done").PerformClick();
+                    Assert.Equal("C|Reset", counter.Next());
+                    Assert.True(Ui.Get<ComboBox>(f, "cb_Crop").Enabled);
+                    Ui.Get<Button>(f, "bt_reset").PerformClick();
+                    Assert.Equal("C|Reset", counter.Next());
+
+                    EnterId(f, "S2");
+                    Assert.StartsWith("P|", counter.Next());
+                    Assert.Equal("Stop", stop.Text);
+                    counter.Count(30, 1);
+                    Ui.WaitFor(() => Text(f, "tb_count") == "30", "the count");
+                    Ui.Get<Button>(f, "bt_done").PerformClick();
+                    Assert.Equal("C|Reset", counter.Next());
+                    Assert.Equal(new[] { "40", "30" }, new[] { Row(f, 0).SubItems[6].Text, Row(f, 1).SubItems[6].Text });
+
+                    EnterId(f, "S3");
+                    Assert.StartsWith("P|", counter.Next());
+                    Ui.Get<Button>(f, "bt_reset").PerformClick();
+                    Assert.Equal("C|Reset", counter.Next());
+                    Assert.False(Ui.Get<Button>(f, "bt_done").Enabled || stop.Enabled);
+                    Assert.True(Ui.Get<ComboBox>(f, "cb_Crop").Enabled);
+
+                    EnterId(f, "S4");
+                    Assert.StartsWith("P|", counter.Next());
+                    counter.Count(10, 1);
+                    Ui.WaitFor(() => Text(f, "tb_count") == "10", "the count");
+                    Ui.Get<Button>(f, "bt_disconnect").PerformClick();
+                    Assert.Equal("C|Disconnect", counter.Next());
+                    Assert.Equal(new[] { "10", "Incomplete" }, new[] { Row(f, 3).SubItems[6].Text, Row(f, 3).SubItems[7].Text });
                 });
             }
         }
