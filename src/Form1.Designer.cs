@@ -1104,12 +1104,6 @@ namespace Esc2_counter_remote
                 }
             }
 
-            if (listView1.Items.Count == 0)
-            {
-                listView1.Clear();
-                listView1.View = View.Details;
-            }
-
             old_batchNo = listView1.Items.Count;
             itemNew_List.Clear();
             cropCm_List.Clear();
@@ -1154,6 +1148,7 @@ namespace Esc2_counter_remote
                                 data.Add(dataRow);
                             }
 
+                            listView1.Columns.Clear();
                             listView1.Columns.Add("No.");
                             // Check for and fill lists with columns lacking in data
                             int columnCount = data[0].Count;
@@ -2537,7 +2532,7 @@ namespace Esc2_counter_remote
         {
             if (bloadFile)
             {
-                ListViewItem item = itemNew_List[batchNo - 1];
+                ListViewItem item = itemNew_List[rowNo_curr - 1];
                 item.SubItems[6].Text = tb_count.Text;
                 item.SubItems[7].Text = "Complete";
                 item.BackColor = Color.BlueViolet;
@@ -2784,7 +2779,14 @@ namespace Esc2_counter_remote
             batchNo = 0;
             entryNo = 0;
             rowNo_curr = 0;
-
+            if (bloadFile)
+            {
+                rd_totalizer.Enabled = true;
+                cb_Crop.Enabled = true;
+                bt_loadFile.Enabled = !bt_connect.Enabled;
+                bt_done.Enabled = false;
+                bloadFile = false;
+            }
         }
         void clear_curData()
         {
@@ -2989,7 +2991,7 @@ namespace Esc2_counter_remote
             for (int i = startIndex; i < Math.Min(startIndex + printYPosition, listView1.Items.Count); i++)
             {
                 ListViewItem item = listView1.Items[i];
-                string line = item.Text + " " + string.Join(" ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(subItem => subItem.Text));
+                string line = string.Join(" ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(subItem => subItem.Text));
                 e.Graphics.DrawString(line, Font, Brushes.Black, e.MarginBounds.Left, e.MarginBounds.Top + (i - startIndex) * Font.Height);
             }
 

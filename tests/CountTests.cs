@@ -249,18 +249,20 @@ namespace Esc2_counter_remote.Tests
             string wrong = Ui.TempPath("other.xlsx");
             WriteSheet(wrong, "Sheet1", new[] { "ID", "Seed" });
             string list = Ui.TempPath("list.xlsx");
-            WriteSheet(list, "Esc2", new[] { "ID", "Seed", "PackNo", "Num/P" }, new[] { "L1", "Wheat", "2", "10" }, new[] { "L1", "Corn", "1", "20" }, new[] { "L2", "Oat", "1", "5" });
+            WriteSheet(list, "Esc2", new[] { "ID", "Seed", "PackNo", "Num/P" }, new[] { "L1", "Wheat", "2", "10" }, new[] { "L1", "Corn", "1", "20" }, new[] { "L2", "Oat", "1", "5" }, new[] { "L2", "Rye", "1", "6" });
             using (var counter = new Counter())
             {
                 Ui.WithForm(f =>
                 {
                     Connect(f, counter);
-                    Ui.Answering(() => Ui.Get<Button>(f, "bt_loadFile").PerformClick(), Ui.File(wrong), Ui.Message("No sheet name,'Esc2' or 'esc2', found in the Excel file."));
-
-                    Ui.Answering(() => Ui.Get<Button>(f, "bt_loadFile").PerformClick(), Ui.File(list));
                     var listView = Ui.Get<ListView>(f, "listView1");
-                    Assert.Equal(new[] { "No.", "ID", "Seed", "PackNo", "Num/P", "Location", "Remainder", "Comments" }, listView.Columns.Cast<ColumnHeader>().Select(c => c.Text));
-                    Assert.Equal(3, listView.Items.Count);
+                    Ui.Answering(() => Ui.Get<Button>(f, "bt_loadFile").PerformClick(), Ui.File(wrong), Ui.Message("No sheet name,'Esc2' or 'esc2', found in the Excel file."));
+                    Assert.Equal("I.D.(Variety)", listView.Columns[1].Text);
+
+                    var columns = new[] { "No.", "ID", "Seed", "PackNo", "Num/P", "Location", "Remainder", "Comments" };
+                    Ui.Answering(() => Ui.Get<Button>(f, "bt_loadFile").PerformClick(), Ui.File(list));
+                    Assert.Equal(columns, listView.Columns.Cast<ColumnHeader>().Select(c => c.Text));
+                    Assert.Equal(4, listView.Items.Count);
                     Assert.True(Ui.Get<RadioButton>(f, "rd_batch").Checked);
 
                     EnterId(f, "L1");
@@ -273,24 +275,39 @@ namespace Esc2_counter_remote.Tests
                     Assert.Equal("C|Dump", counter.Next());
                     counter.Reply("Dump");
                     Ui.WaitFor(() => f.itemState_List[1] == "Complete", "the dump");
-                    Assert.Equal(new[] { "Done", "Complete", "Raw" }, f.itemState_List);
+                    Assert.Equal(new[] { "Done", "Complete", "Raw", "Raw" }, f.itemState_List);
                     Assert.True(Ui.Get<CheckBox>(f, "cb_packetID").Visible);
 
                     Ui.Get<CheckBox>(f, "cb_packetID").Checked = true;
                     EnterId(f, "L2");
                     Assert.Equal("package ID:", Text(f, "lb_ID"));
                     Ui.Answering(() => EnterId(f, "Oat;L9"), Ui.Message("Source ID not match !"));
-                    EnterId(f, "Oat;L2");
-                    Assert.Equal("P|Wheat|1|5|1|0|0|0|180|Start", counter.Next());
-                    counter.Reply("BatchF");
-                    counter.Count(5, 1);
-                    counter.Reply("Full");
-                    counter.Reply("Empty");
+                    // The ID's last packet first; the dump after its other packet completes that row.
+                    foreach (var (packet, frame) in new[] { ("Rye;L2", "P|Wheat|1|6|1|0|0|0|180|Start"), ("Oat;L2", "P|Wheat|1|5|1|0|0|0|180|Start") })
+                    {
+                        Ui.WaitFor(() => Ui.Get<TextBox>(f, "tb_IDinput").Enabled, "the packet ID");
+                        EnterId(f, packet);
+                        Assert.Equal(frame, counter.Next());
+                        counter.Reply("BatchF");
+                        counter.Count(5, 1);
+                        counter.Reply("Full");
+                        counter.Reply("Empty");
+                    }
                     Assert.Equal("C|Dump", counter.Next());
                     counter.Reply("Dump");
                     Ui.WaitFor(() => f.itemState_List[2] == "Complete", "the dump");
+                    Assert.Equal("Done", f.itemState_List[3]);
                     Assert.Equal("5", f.d_inventory["L2"].seedNo);
-                    Assert.True(Ui.Get<Button>(f, "bt_loadFile").Enabled);
+
+                    // A second load that keeps the rows, then a Save that clears the list, ends that list.
+                    Ui.Answering(() => Ui.Get<Button>(f, "bt_loadFile").PerformClick(), Ui.Message("Clear items in the Listview ?", "No"), Ui.File(list));
+                    Assert.Equal(columns, listView.Columns.Cast<ColumnHeader>().Select(c => c.Text));
+                    Ui.Answering(() => Ui.Menu(f, "saveToolStripMenuItem"), Ui.Message("Clear items in the List after saving", "Yes"), Ui.File(Ui.TempPath("list.txt")));
+                    Assert.Empty(listView.Items);
+                    Assert.True(Ui.Get<Button>(f, "bt_loadFile").Enabled && Ui.Get<RadioButton>(f, "rd_totalizer").Enabled && Ui.Get<ComboBox>(f, "cb_Crop").Enabled);
+                    Ui.Get<RadioButton>(f, "rd_totalizer").PerformClick();
+                    EnterId(f, "N1");
+                    Assert.StartsWith("P|Wheat|1|1|0|", counter.Next());
                 });
             }
         }

@@ -269,6 +269,8 @@ namespace Esc2_counter_remote.Tests
             }
             Assert.NotNull(pdf);
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(pdf), @"/Type\s*/Page[^s]").Count);
+            var text = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd();
+            Assert.StartsWith("1 ID1 Wheat 1 100 100 Complete\n", text);
         }
 
         [Fact]
