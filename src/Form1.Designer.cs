@@ -2546,11 +2546,7 @@ namespace Esc2_counter_remote
 
                 if (old_batchNo == listView1.Items.Count)
                 {
-                    rd_totalizer.Enabled = true;
-                    cb_Crop.Enabled = true;
-                    bt_loadFile.Enabled = true;
-                    bt_done.Enabled = false;
-                    bloadFile = false;
+                    endLoadedList();
                 }
                 else
                 {
@@ -2779,14 +2775,15 @@ namespace Esc2_counter_remote
             batchNo = 0;
             entryNo = 0;
             rowNo_curr = 0;
-            if (bloadFile)
-            {
-                rd_totalizer.Enabled = true;
-                cb_Crop.Enabled = true;
-                bt_loadFile.Enabled = !bt_connect.Enabled;
-                bt_done.Enabled = false;
-                bloadFile = false;
-            }
+            if (bloadFile) endLoadedList();
+        }
+        void endLoadedList()
+        {
+            rd_totalizer.Enabled = true;
+            cb_Crop.Enabled = true;
+            bt_loadFile.Enabled = !bt_connect.Enabled;   // Load file only while connected
+            bt_done.Enabled = false;
+            bloadFile = false;
         }
         void clear_curData()
         {
