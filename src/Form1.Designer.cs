@@ -1106,6 +1106,7 @@ namespace Esc2_counter_remote
 
             old_batchNo = listView1.Items.Count;
             itemNew_List.Clear();
+            batchNo = 0;
             cropCm_List.Clear();
 
             OpenFileDialog openFileDialog = new OpenFileDialog();
@@ -2555,6 +2556,7 @@ namespace Esc2_counter_remote
                 }
 
                 bt_stop.Enabled = false;
+                bt_reset.Enabled = false;
                 bt_dump.Enabled = true;
                 speedEnable();
                 entryNo -= batchNo;
@@ -2590,6 +2592,7 @@ namespace Esc2_counter_remote
                     bFinished = false;
                     bt_done.Enabled = false;
                     bt_stop.Enabled = false;
+                    bt_reset.Enabled = false;
                     bt_dump.Enabled = true;
                     speedEnable();
                     rowNo_curr = 0;
@@ -2612,6 +2615,7 @@ namespace Esc2_counter_remote
                     bt_start.Enabled = false;
                     bt_done.Enabled = false;
                     bt_stop.Enabled = false;
+                    bt_reset.Enabled = false;
                     bt_dump.Enabled = true;
                     tb_IDinput.Enabled = true;
                     rowNo_curr = 0;
@@ -2693,6 +2697,7 @@ namespace Esc2_counter_remote
             bFinished = false;
             bt_done.Enabled = false;
             bt_stop.Enabled = false;
+            bt_reset.Enabled = false;
             tb_IDinput.Enabled = true;
             tb_IDinput.Clear();
             tb_IDinput.Focus();

@@ -200,6 +200,15 @@ namespace Esc2_counter_remote.Tests
                         }
                     }
 
+                    // Reset is off once the batch has ended by its Dump: Start counts the new lines.
+                    Ui.Answering(() => EnterId(f, "B3"), BatchLine(1, 20, "Next"), BatchLine(1, 25, "OK"));
+                    Ui.Get<Button>(f, "bt_reset").PerformClick();
+                    Ui.Get<Button>(f, "bt_start").PerformClick();
+                    Assert.Equal("P|Wheat|2|20|1|25|1|0|0|0|180|Start", counter.Next());
+                    Assert.Equal(Color("Green"), Row(f, 4).BackColor);
+                    Ui.Get<Button>(f, "bt_done").PerformClick();
+                    Assert.Equal("C|Reset", counter.Next());
+
                     // A totalize count after the batch auto-dumps.
                     Ui.Get<RadioButton>(f, "rd_totalizer").PerformClick();
                     EnterId(f, "T1");
@@ -217,14 +226,14 @@ namespace Esc2_counter_remote.Tests
                     Ui.Answering(() => EnterId(f, "B2"), BatchLine(3, 7, "Next"), BatchLine(1, 8, "OK"));
                     Assert.Equal("Delete", Ui.Get<Button>(f, "bt_delete").Text);
                     Ui.Get<Button>(f, "bt_delete").PerformClick();
-                    Assert.Equal(6, Ui.Get<ListView>(f, "listView1").Items.Count);
+                    Assert.Equal(8, Ui.Get<ListView>(f, "listView1").Items.Count);
                     Ui.Get<Button>(f, "bt_start").PerformClick();
                     Assert.Equal("P|Wheat|1|7|3|0|0|0|180|Start", counter.Next());
                     counter.Count(5, 1);
                     Ui.WaitFor(() => Text(f, "tb_count") == "5", "the count");
                     Ui.Get<Button>(f, "bt_done").PerformClick();
                     Assert.Equal("C|Reset", counter.Next());
-                    Assert.Equal(new[] { "5", "inComplete" }, new[] { Row(f, 5).SubItems[6].Text, Row(f, 5).SubItems[7].Text });
+                    Assert.Equal(new[] { "5", "inComplete" }, new[] { Row(f, 7).SubItems[6].Text, Row(f, 7).SubItems[7].Text });
                 });
             }
         }
@@ -256,7 +265,20 @@ namespace Esc2_counter_remote.Tests
                 {
                     Connect(f, counter);
                     var listView = Ui.Get<ListView>(f, "listView1");
-                    Ui.Answering(() => Ui.Get<Button>(f, "bt_loadFile").PerformClick(), Ui.File(wrong), Ui.Message("No sheet name,'Esc2' or 'esc2', found in the Excel file."));
+                    // After a batch that ended by its Dump, the loaded list's first ID is taken as an ID.
+                    Ui.Get<RadioButton>(f, "rd_batch").PerformClick();
+                    Ui.Answering(() => EnterId(f, "B1"), BatchLine(1, 3, "OK"));
+                    Ui.Get<Button>(f, "bt_start").PerformClick();
+                    Assert.StartsWith("P|", counter.Next());
+                    counter.Count(3, 1);
+                    counter.Reply("BatchF");
+                    counter.Reply("Full");
+                    counter.Reply("Empty");
+                    Assert.Equal("C|Dump", counter.Next());
+                    counter.Reply("Dump");
+                    Ui.WaitFor(() => f.itemState_List[0] == "Complete", "the dump");
+                    Ui.Answering(() => Ui.Get<Button>(f, "bt_loadFile").PerformClick(), Ui.Message("Clear items in the Listview ?", "Yes"), Ui.Message("Save items in the Listview", "No"),
+                        Ui.File(wrong), Ui.Message("No sheet name,'Esc2' or 'esc2', found in the Excel file."));
                     Assert.Equal("I.D.(Variety)", listView.Columns[1].Text);
 
                     var columns = new[] { "No.", "ID", "Seed", "PackNo", "Num/P", "Location", "Remainder", "Comments" };
@@ -378,8 +400,7 @@ namespace Esc2_counter_remote.Tests
                     Ui.Get<Button>(f, "bt_done").PerformClick();
                     Assert.Equal("C|Reset", counter.Next());
                     Assert.True(Ui.Get<ComboBox>(f, "cb_Crop").Enabled);
-                    Ui.Get<Button>(f, "bt_reset").PerformClick();
-                    Assert.Equal("C|Reset", counter.Next());
+                    Assert.False(Ui.Get<Button>(f, "bt_reset").Enabled);
 
                     EnterId(f, "S2");
                     Assert.StartsWith("P|", counter.Next());
