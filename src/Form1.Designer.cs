@@ -2486,6 +2486,7 @@ namespace Esc2_counter_remote
                 rd_batch.Enabled = false;
                 rd_totalizer.Enabled = false;
                 cb_Crop.Enabled = false;
+                bt_delete.Text = "Delete";
                 bt_delete.Visible = true;
                 bt_delete.Enabled = true;
             }

@@ -286,6 +286,11 @@ namespace Esc2_counter_remote.Tests
                     Assert.Equal(columns, listView.Columns.Cast<ColumnHeader>().Select(c => c.Text));
                     Assert.Equal(4, listView.Items.Count);
                     Assert.True(Ui.Get<RadioButton>(f, "rd_batch").Checked);
+                    // The button beside the ID box deletes the loaded rows, and the list loads again.
+                    Ui.Get<Button>(f, "bt_delete").PerformClick();
+                    Assert.Empty(listView.Items);
+                    Ui.Answering(() => Ui.Get<Button>(f, "bt_loadFile").PerformClick(), Ui.File(list));
+                    Assert.Equal(4, listView.Items.Count);
 
                     EnterId(f, "L1");
                     Assert.Equal("P|Wheat|2|10|2|20|1|0|0|0|180|Start", counter.Next());
