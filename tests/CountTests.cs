@@ -75,7 +75,7 @@ namespace Esc2_counter_remote.Tests
 
                     counter.AnswerPing = true;
                     Connect(f, counter);
-                    Assert.True(counter.Acked);
+                    Ui.WaitFor(() => counter.Acked, "the program's ACK");
                     Assert.True(Ui.Get<RadioButton>(f, "rd_totalizer").Checked);
                     Assert.True(Ui.Get<Button>(f, "bt_loadFile").Enabled);
 
