@@ -10,6 +10,7 @@ namespace Esc2_counter_remote
     {
         public Esc2Serial(string portName, cLogger loggerinstance)
         {
+            logger = loggerinstance;
             try
             {
                 // 9600 baud, 7 data bits, odd parity, one stop bit; this must match the device's
@@ -24,7 +25,6 @@ namespace Esc2_counter_remote
                 // after 500 ms.
                 this.serialPort.ReadTimeout = 500;
                 this.serialPort.WriteTimeout = 500;
-                logger = loggerinstance;
 
             }
             catch (UnauthorizedAccessException e)
@@ -215,9 +215,11 @@ namespace Esc2_counter_remote
 
                             start_count = data_A.Count(f => f == STX);
                             
-                            // With no pending frame, a chunk that contains no STX is dropped.
+                            // With no pending frame, a chunk that contains no STX is dropped, and so is
+                            // the text before its first STX.
                             if (start_count > 0)
                             {
+                                data_A = data_A.Substring(data_A.IndexOf(STX));
                                 finish_count = data_A.Count(f => f == ETX);
                                 if (finish_count == 0)
                                 {

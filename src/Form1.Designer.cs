@@ -1008,6 +1008,7 @@ namespace Esc2_counter_remote
                     }
 
                     string[] parts = line.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (parts.Length < 5) continue;
                     cb_Crop.Items.Add(parts[0]);
                     d_seedPara[parts[0]] = new List<string> { parts[1], parts[2], parts[3], parts[4] };
                 }
@@ -1761,6 +1762,7 @@ namespace Esc2_counter_remote
             {
                 MessageBox.Show("Failed to connect to the counter\nCheck Com port or Black Cable !");
                 logger.Log("Failed to connect to the counter\nCheck Com port or Black Cable !", cLogger.LogLevel.INFO);
+                esc2Serial.Close();
                 return;
             }
             enableControls();
@@ -1809,13 +1811,16 @@ namespace Esc2_counter_remote
                                 case "Stop":
                                     break;
                                 case "Dump":
-                                    if (msgForm.InvokeRequired)
+                                    if (msgForm != null && !msgForm.IsDisposed)
                                     {
-                                        msgForm.BeginInvoke((MethodInvoker)delegate () { msgForm.Close(); });
-                                    }
-                                    else
-                                    {
-                                        msgForm.Close();
+                                        if (msgForm.InvokeRequired)
+                                        {
+                                            msgForm.BeginInvoke((MethodInvoker)delegate () { msgForm.Close(); });
+                                        }
+                                        else
+                                        {
+                                            msgForm.Close();
+                                        }
                                     }
                                     this.Invoke((MethodInvoker)delegate () { postDump(); });
                                     batchNo_count = 0;
@@ -1841,8 +1846,7 @@ namespace Esc2_counter_remote
                                         this.Invoke((MethodInvoker)delegate () { itemNew_List[rowNo_curr - 1].BackColor = Color.BlueViolet; });
                                         if (!cb_packetID.Checked)
                                         {
-                                            rowNo_curr++;
-                                            this.Invoke((MethodInvoker)delegate () { itemNew_List[rowNo_curr - 1].BackColor = Color.Green; });
+                                            this.Invoke((MethodInvoker)delegate () { rowNo_curr++; itemNew_List[rowNo_curr - 1].BackColor = Color.Green; });
                                             this.Invoke((MethodInvoker)delegate () { itemNew_List[rowNo_curr - 1].EnsureVisible(); });
                                         }
                                     }
@@ -1853,7 +1857,7 @@ namespace Esc2_counter_remote
                                     break;
                                 case "E":
                                 case "Empty":
-                                    if (bAlarm == true)
+                                    if (bAlarm == true && msgForm != null && !msgForm.IsDisposed)
                                     {
                                         if (msgForm.InvokeRequired)
                                         {
@@ -1963,7 +1967,7 @@ namespace Esc2_counter_remote
         private void disconnect_Click(object sender, EventArgs e)
         {
             bt_disconnect.Enabled = false;
-            readThread.Join();
+            while (!readThread.Join(20)) Application.DoEvents();   // ReadData may be waiting in Invoke
 
             if (esc2Serial.IsOpen())
             {
@@ -2604,9 +2608,9 @@ namespace Esc2_counter_remote
                 }
                 if (rowNo_curr > 0)
                 {
-                    for (int mm = rowNo_curr; mm < batchNo; mm++)
+                    for (int mm = rowNo_curr; mm <= batchNo; mm++)
                     {
-                        ListViewItem item = listView1.Items[mm - 1];
+                        ListViewItem item = itemNew_List[mm - 1];
                         item.SubItems[6].Text = tb_count.Text;
                         item.SubItems[7].Text = "Incomplete";
                         item.BackColor = Color.Brown;
@@ -2795,10 +2799,11 @@ namespace Esc2_counter_remote
         {
             for (int i = 0; i < listView1.Items.Count; i++)
             {
-                if (listView1.Items[i].BackColor == Color.LightPink)
+                if (listView1.Items[i].BackColor == Color.LightPink && itemNew_List.Contains(listView1.Items[i]))
                 {
                     listView1.Items.RemoveAt(i);
-                    return;
+                    itemState_List.RemoveAt(i);
+                    i--;
                 }
             }
         }
@@ -3080,34 +3085,34 @@ namespace Esc2_counter_remote
                 if (bt_connect.Enabled == false)
                 {
                     disconnect_Click(null, null);
+                }
 
-                    using (StreamWriter writer = new StreamWriter(exePath + "\\essential file\\esc2_inventory.txt", false))
+                using (StreamWriter writer = new StreamWriter(exePath + "\\essential file\\esc2_inventory.txt", false))
+                {
+                    // Write initial data
+                    string title = "/*         Inventory file";
+                    writer.WriteLine(title);
+                    title = "*       Create: " + DateTime.Now.ToString("yyyy-MM-dd");
+                    writer.WriteLine(title);
+                    title = "*First column: source_ID\n";
+                    writer.Write(title);
+                    title = "*Second column: crop";
+                    writer.WriteLine(title);
+                    title = "*Third column: seed number";
+                    writer.WriteLine(title);
+                    title = "*Fourth column: date";
+                    writer.WriteLine(title);
+                    title = "*/";
+                    writer.WriteLine(title);
+
+                    foreach (var item in d_inventory)
                     {
-                        // Write initial data
-                        string title = "/*         Inventory file";
-                        writer.WriteLine(title);
-                        title = "*       Create: " + DateTime.Now.ToString("yyyy-MM-dd");
-                        writer.WriteLine(title);
-                        title = "*First column: source_ID\n";
-                        writer.Write(title);
-                        title = "*Second column: crop";
-                        writer.WriteLine(title);
-                        title = "*Third column: seed number";
-                        writer.WriteLine(title);
-                        title = "*Fourth column: date";
-                        writer.WriteLine(title);
-                        title = "*/";
-                        writer.WriteLine(title);
-
-                        foreach (var item in d_inventory)
-                        {
-                            string key = item.Key;
-                            sInventory inventory = item.Value;
-                            string str = key + "," + inventory.cropName + "," + inventory.seedNo + "," + inventory.savedDate;
-                            writer.WriteLine(str);
-                        }
-                        logger.Log("Inventory data has been saved!", cLogger.LogLevel.INFO);
+                        string key = item.Key;
+                        sInventory inventory = item.Value;
+                        string str = key + "," + inventory.cropName + "," + inventory.seedNo + "," + inventory.savedDate;
+                        writer.WriteLine(str);
                     }
+                    logger.Log("Inventory data has been saved!", cLogger.LogLevel.INFO);
                 }
 
             }

@@ -72,6 +72,8 @@ namespace Esc2_counter_remote.Tests
                     Ui.Get<ComboBox>(f, "cb_com").Text = counter.AppPort;
                     Ui.Answering(() => Ui.Get<Button>(f, "bt_connect").PerformClick(), Ui.Message("Failed to connect to the counter"));
                     Assert.False(counter.Acked);
+                    object serial = Ui.Field<object>(f, "esc2Serial");
+                    Assert.False((bool)serial.GetType().GetMethod("IsOpen").Invoke(serial, null));
 
                     counter.AnswerPing = true;
                     Connect(f, counter);
@@ -201,13 +203,16 @@ namespace Esc2_counter_remote.Tests
                     }
 
                     // Reset is off once the batch has ended by its Dump: Start counts the new lines.
-                    Ui.Answering(() => EnterId(f, "B3"), BatchLine(1, 20, "Next"), BatchLine(1, 25, "OK"));
+                    // Reset during the count removes the lines still to count.
+                    Ui.Answering(() => EnterId(f, "B3"), BatchLine(1, 20, "Next"), BatchLine(1, 25, "Next"), BatchLine(1, 30, "OK"));
                     Ui.Get<Button>(f, "bt_reset").PerformClick();
                     Ui.Get<Button>(f, "bt_start").PerformClick();
-                    Assert.Equal("P|Wheat|2|20|1|25|1|0|0|0|180|Start", counter.Next());
+                    Assert.Equal("P|Wheat|3|20|1|25|1|30|1|0|0|0|180|Start", counter.Next());
                     Assert.Equal(Color("Green"), Row(f, 4).BackColor);
-                    Ui.Get<Button>(f, "bt_done").PerformClick();
+                    Ui.Get<Button>(f, "bt_reset").PerformClick();
                     Assert.Equal("C|Reset", counter.Next());
+                    Assert.Equal(5, Ui.Get<ListView>(f, "listView1").Items.Count);
+                    Assert.Equal(5, f.itemState_List.Count);
 
                     // A totalize count after the batch auto-dumps.
                     Ui.Get<RadioButton>(f, "rd_totalizer").PerformClick();
@@ -226,14 +231,22 @@ namespace Esc2_counter_remote.Tests
                     Ui.Answering(() => EnterId(f, "B2"), BatchLine(3, 7, "Next"), BatchLine(1, 8, "OK"));
                     Assert.Equal("Delete", Ui.Get<Button>(f, "bt_delete").Text);
                     Ui.Get<Button>(f, "bt_delete").PerformClick();
-                    Assert.Equal(8, Ui.Get<ListView>(f, "listView1").Items.Count);
+                    Assert.Equal(7, Ui.Get<ListView>(f, "listView1").Items.Count);
                     Ui.Get<Button>(f, "bt_start").PerformClick();
                     Assert.Equal("P|Wheat|1|7|3|0|0|0|180|Start", counter.Next());
                     counter.Count(5, 1);
                     Ui.WaitFor(() => Text(f, "tb_count") == "5", "the count");
                     Ui.Get<Button>(f, "bt_done").PerformClick();
                     Assert.Equal("C|Reset", counter.Next());
-                    Assert.Equal(new[] { "5", "inComplete" }, new[] { Row(f, 7).SubItems[6].Text, Row(f, 7).SubItems[7].Text });
+                    Assert.Equal(new[] { "5", "inComplete" }, new[] { Row(f, 6).SubItems[6].Text, Row(f, 6).SubItems[7].Text });
+
+                    // A Dump from the counter mid-batch marks the lines of this batch still to count.
+                    Ui.Answering(() => EnterId(f, "B4"), BatchLine(1, 3, "Next"), BatchLine(1, 4, "OK"));
+                    Ui.Get<Button>(f, "bt_start").PerformClick();
+                    Assert.StartsWith("P|Wheat|2|3|1|4|1|", counter.Next());
+                    counter.Reply("Dump");
+                    Ui.WaitFor(() => f.itemState_List[8] == "Incomplete", "the dump");
+                    Assert.Equal(new[] { "Incomplete", "Incomplete" }, f.itemState_List.Skip(7));
                 });
             }
         }
@@ -349,6 +362,10 @@ namespace Esc2_counter_remote.Tests
                     Connect(f, counter);
                     EnterId(f, "S1");
                     Assert.StartsWith("P|", counter.Next());
+                    // Empty with no "Sample ready" shown still auto-dumps.
+                    counter.Reply("Empty");
+                    Assert.Equal("C|Dump", counter.Next());
+                    counter.Reply("Dump");
                     counter.Count(40, 1);
                     Ui.WaitFor(() => Text(f, "tb_count") == "40", "the count");
 
@@ -372,6 +389,10 @@ namespace Esc2_counter_remote.Tests
                     Ui.Get<Button>(f, "bt_reset").PerformClick();
                     Assert.Equal("C|Reset", counter.Next());
                     Assert.True(Ui.Get<TextBox>(f, "tb_IDinput").Enabled);
+                    EnterId(f, "S2");
+                    Assert.StartsWith("P|", counter.Next());
+                    counter.Reply("Empty");
+                    Assert.Equal("C|Dump", counter.Next());
                 });
             }
         }
@@ -379,6 +400,8 @@ namespace Esc2_counter_remote.Tests
         [Fact]
         public void Totalize_count_ends_by_done_reset_or_disconnect()
         {
+            string inventory = Path.Combine(Ui.ExeDir, "essential file", "esc2_inventory.txt");
+            File.Delete(inventory);
             using (var counter = new Counter())
             {
                 Ui.WithForm(f =>
@@ -427,11 +450,16 @@ namespace Esc2_counter_remote.Tests
                     Assert.StartsWith("P|", counter.Next());
                     counter.Count(10, 1);
                     Ui.WaitFor(() => Text(f, "tb_count") == "10", "the count");
+                    // Disconnect while the read thread waits to show a count.
+                    counter.Count(12, 1);
+                    System.Threading.Thread.Sleep(300);
                     Ui.Get<Button>(f, "bt_disconnect").PerformClick();
                     Assert.Equal("C|Disconnect", counter.Next());
-                    Assert.Equal(new[] { "10", "Incomplete" }, new[] { Row(f, 3).SubItems[6].Text, Row(f, 3).SubItems[7].Text });
+                    Assert.Equal(new[] { "12", "Incomplete" }, new[] { Row(f, 3).SubItems[6].Text, Row(f, 3).SubItems[7].Text });
+                    Ui.Answering(() => Ui.Menu(f, "exitToolStripMenuItem"), Ui.Click("Yes"));
                 });
             }
+            Assert.Contains("S2,Wheat,30,", File.ReadAllText(inventory));
         }
 
         [Fact]
