@@ -1826,6 +1826,8 @@ namespace Esc2_counter_remote
                                     batchNo_count = 0;
                                     break;
                                 case "Reset":
+                                    batchNo_count = 0;
+                                    break;
                                 case "Repeat":
                                 case "Zero":
                                     break;

@@ -228,25 +228,30 @@ namespace Esc2_counter_remote.Tests
 
                     // A new batch's lines can be deleted; Done marks the line still counting.
                     Ui.Get<RadioButton>(f, "rd_batch").PerformClick();
-                    Ui.Answering(() => EnterId(f, "B2"), BatchLine(3, 7, "Next"), BatchLine(1, 8, "OK"));
+                    Ui.Answering(() => EnterId(f, "B2"), BatchLine(3, 7, "Next"), BatchLine(1, 8, "Next"), BatchLine(2, 9, "OK"));
                     Assert.Equal("Delete", Ui.Get<Button>(f, "bt_delete").Text);
                     Ui.Get<Button>(f, "bt_delete").PerformClick();
-                    Assert.Equal(7, Ui.Get<ListView>(f, "listView1").Items.Count);
+                    Assert.Equal(8, Ui.Get<ListView>(f, "listView1").Items.Count);
                     Ui.Get<Button>(f, "bt_start").PerformClick();
-                    Assert.Equal("P|Wheat|1|7|3|0|0|0|180|Start", counter.Next());
+                    Assert.Equal("P|Wheat|2|7|3|8|1|0|0|0|180|Start", counter.Next());
                     counter.Count(5, 1);
-                    Ui.WaitFor(() => Text(f, "tb_count") == "5", "the count");
+                    counter.Reply("BatchF");
+                    Ui.WaitFor(() => Row(f, 7).BackColor == Color("Green"), "the next line");
                     Ui.Get<Button>(f, "bt_done").PerformClick();
                     Assert.Equal("C|Reset", counter.Next());
-                    Assert.Equal(new[] { "5", "inComplete" }, new[] { Row(f, 6).SubItems[6].Text, Row(f, 6).SubItems[7].Text });
+                    counter.Reply("Reset");
+                    Assert.Equal(new[] { "5", "inComplete" }, new[] { Row(f, 7).SubItems[6].Text, Row(f, 7).SubItems[7].Text });
 
-                    // A Dump from the counter mid-batch marks the lines of this batch still to count.
+                    // The next batch counts its lines from the first; a Dump from the counter
+                    // mid-batch marks the lines of this batch still to count.
                     Ui.Answering(() => EnterId(f, "B4"), BatchLine(1, 3, "Next"), BatchLine(1, 4, "OK"));
                     Ui.Get<Button>(f, "bt_start").PerformClick();
                     Assert.StartsWith("P|Wheat|2|3|1|4|1|", counter.Next());
+                    counter.Reply("BatchF");
+                    Ui.WaitFor(() => Row(f, 9).BackColor == Color("Green"), "the next line");
                     counter.Reply("Dump");
-                    Ui.WaitFor(() => f.itemState_List[8] == "Incomplete", "the dump");
-                    Assert.Equal(new[] { "Incomplete", "Incomplete" }, f.itemState_List.Skip(7));
+                    Ui.WaitFor(() => f.itemState_List[9] == "Incomplete", "the dump");
+                    Assert.Equal(new[] { "Done", "Incomplete" }, f.itemState_List.Skip(8));
                 });
             }
         }
