@@ -60,7 +60,7 @@ namespace Esc2_counter_remote
             catch (Exception e)
             {
                 Console.WriteLine("Error opening serial port:" + e.Message);
-                logger.Log("RS232:open failed" + e.Message, 1);
+                logger.Log("RS232:open failed" + e.Message, cLogger.LogLevel.INFO);
                 return false;
 
             }
@@ -103,7 +103,7 @@ namespace Esc2_counter_remote
                             Write(new byte[] { ACK }, 0, 1);
                             this.serialPort.DataReceived += serialPort_DataReceived;
                             this.serialPort.ErrorReceived += serialPort_ErrorReceived;
-                            logger.Log("RS232:connected", 1);
+                            logger.Log("RS232:connected", cLogger.LogLevel.INFO);
 
                             dataThread = new Thread(pre_data);
                             dataThread.Start();
@@ -141,7 +141,7 @@ namespace Esc2_counter_remote
             if (this.serialPort.IsOpen)
             {
                 this.serialPort.Write(data);
-                logger.Log("RS232:send data:" + data, 1);
+                logger.Log("RS232:send data:" + data, cLogger.LogLevel.INFO);
 
             }
         }
@@ -167,7 +167,7 @@ namespace Esc2_counter_remote
             {
                 lock (this._datalock)
                 {
-                    logger.Log("RS232:received data:" + tempData, 0);
+                    logger.Log("RS232:received data:" + tempData, cLogger.LogLevel.DEBUG);
                     this.data_in.Add(tempData);
                 }
             }
@@ -317,7 +317,7 @@ namespace Esc2_counter_remote
                 this.serialPort.Close();
             }
             this.serialPort.Dispose();
-            logger.Log("RS232:disposed", 1);
+            logger.Log("RS232:disposed", cLogger.LogLevel.INFO);
         }
 
         public void DiscardInBuffer()

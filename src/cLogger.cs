@@ -28,13 +28,5 @@ namespace Esc2_counter_remote
                 File.AppendAllText(filePath, line);
             }
         }
-
-        /// <summary>
-        /// 0 logs as DEBUG, 1 as INFO.
-        /// </summary>
-        public void Log(string message, int level)
-        {
-            Log(message, (LogLevel)level);
-        }
     }
 }
