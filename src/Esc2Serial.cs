@@ -181,16 +181,16 @@ namespace Esc2_counter_remote
 
         /// <summary>
         /// Framing loop: takes raw chunks from data_in and moves each complete STX..ETX frame into
-        /// rs232_data. iFlagg true means receiveData holds the start of a frame still waiting for
-        /// its ETX. Runs until the port is closed.
+        /// rs232_data. framePending true means receiveData holds the start of a frame still waiting
+        /// for its ETX. Runs until the port is closed.
         /// </summary>
         private void pre_data()
         {
-            int Jack1 = 0;
-            int Jack2 = 0;
+            int frameStart = 0;
+            int frameEnd = 0;
             int start_count = 0;
             int finish_count = 0;
-            string data_A = null;
+            string chunk = null;
             while (IsOpen())
             {
                 try
@@ -205,26 +205,26 @@ namespace Esc2_counter_remote
                     {
                         lock (this._datalock)
                         {
-                            data_A = data_in[0];
+                            chunk = data_in[0];
                             data_in.RemoveAt(0);
                         }
-                        if (this.iFlagg == false)
+                        if (this.framePending == false)
                         {
-                            Jack1 = 0;
-                            Jack2 = 0;
+                            frameStart = 0;
+                            frameEnd = 0;
 
-                            start_count = data_A.Count(f => f == STX);
+                            start_count = chunk.Count(f => f == STX);
                             
                             // With no pending frame, a chunk that contains no STX is dropped, and so is
                             // the text before its first STX.
                             if (start_count > 0)
                             {
-                                data_A = data_A.Substring(data_A.IndexOf(STX));
-                                finish_count = data_A.Count(f => f == ETX);
+                                chunk = chunk.Substring(chunk.IndexOf(STX));
+                                finish_count = chunk.Count(f => f == ETX);
                                 if (finish_count == 0)
                                 {
-                                    this.receiveData = data_A.Substring(Jack1);
-                                    this.iFlagg = true;
+                                    this.receiveData = chunk.Substring(frameStart);
+                                    this.framePending = true;
                                 }
                                 else
                                 {
@@ -234,63 +234,62 @@ namespace Esc2_counter_remote
                                     // is queued and "\x02C" is kept as the pending part.
                                     for (int i = 0; i < finish_count; i++)
                                     {
-                                        Jack1 = data_A.IndexOf(STX, Jack1);
-                                        Jack2 = data_A.IndexOf(ETX, Jack1);
-                                        this.receiveData = data_A.Substring(Jack1, Jack2 - Jack1 + 1);
+                                        frameStart = chunk.IndexOf(STX, frameStart);
+                                        frameEnd = chunk.IndexOf(ETX, frameStart);
+                                        this.receiveData = chunk.Substring(frameStart, frameEnd - frameStart + 1);
                                         lock (this._datalock)
                                         {
                                             this.rs232_data.Add(this.receiveData);
                                         }
-                                        Jack1 = Jack2 + 1;
+                                        frameStart = frameEnd + 1;
                                     }
                                     // Equal STX and ETX counts mean nothing is left over;
                                     // otherwise the text after the last ETX starts a new frame.
                                     if (finish_count == start_count)
                                     {
-                                        this.iFlagg = false;
+                                        this.framePending = false;
                                     }
                                     else
                                     {
                                       
-                                        this.receiveData = data_A.Substring(Jack1);
-                                        this.iFlagg = true;
+                                        this.receiveData = chunk.Substring(frameStart);
+                                        this.framePending = true;
                                     }
                                 }
                             }
                         }
                         else
                         {
-                            Jack1 = 0;
-                            Jack2 = 0;
+                            frameStart = 0;
+                            frameEnd = 0;
                             // Continues the pending frame: with "\x02C" pending, the chunk "D\x03"
                             // makes "\x02CD\x03", which is then queued.
-                            this.receiveData += data_A;
+                            this.receiveData += chunk;
                             finish_count = this.receiveData.Count(f => f == ETX);
                             if (finish_count > 0)
                             {
                                 start_count = this.receiveData.Count(f => f == STX);
                                 for (int i = 0; i < finish_count; i++)
                                 {
-                                    Jack1 = this.receiveData.IndexOf(STX, Jack1);
-                                    Jack2 = this.receiveData.IndexOf(ETX, Jack1);
-                                    string temp = this.receiveData.Substring(Jack1, Jack2 - Jack1 + 1);
+                                    frameStart = this.receiveData.IndexOf(STX, frameStart);
+                                    frameEnd = this.receiveData.IndexOf(ETX, frameStart);
+                                    string frame = this.receiveData.Substring(frameStart, frameEnd - frameStart + 1);
                                     lock (this._datalock)
                                     {
-                                        this.rs232_data.Add(temp);
+                                        this.rs232_data.Add(frame);
                                     }
-                                    Jack1 = Jack2 + 1;
+                                    frameStart = frameEnd + 1;
                                 }
                                 // When counts match, receiveData is not cleared; it is overwritten
                                 // by the next chunk that starts a frame.
                                 if (finish_count == start_count)
                                 {
-                                    this.iFlagg = false;
+                                    this.framePending = false;
                                 }
                                 else
                                 {
-                                    string temp1 = this.receiveData.Substring(Jack1);
-                                    this.receiveData = temp1;
-                                    this.iFlagg = true;
+                                    this.receiveData = this.receiveData.Substring(frameStart);
+                                    this.framePending = true;
                                 }
 
                             }
@@ -355,8 +354,7 @@ namespace Esc2_counter_remote
             return result;
         }
         private cLogger logger;
-        private bool iFlagg;
-        private bool iFinish;
+        private bool framePending;
         private SerialPort serialPort;
         private Thread dataThread;
 
