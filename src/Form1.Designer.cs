@@ -1570,7 +1570,7 @@ namespace Esc2_counter_remote
             tb_speed.Text = value.ToString();
         }
 
-        void IncreseSpeed()
+        void IncreaseSpeed()
         {
             int value;
             int.TryParse(tb_speed.Text, out value);
@@ -1603,7 +1603,7 @@ namespace Esc2_counter_remote
             {
                 if (tb_upArrow.Capture == true)
                 {
-                    IncreseSpeed();
+                    IncreaseSpeed();
                 }
                 else if (bt_downArrow.Capture == true)
                 {
@@ -2921,8 +2921,8 @@ namespace Esc2_counter_remote
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                string fileNename = openFileDialog.FileName;
-                recodfileForm rForm = new recodfileForm(fileNename,logger);
+                string fileName = openFileDialog.FileName;
+                recodfileForm rForm = new recodfileForm(fileName,logger);
                 rForm.TopMost = true;
                 rForm.ShowDialog();
             }
@@ -2995,10 +2995,10 @@ namespace Esc2_counter_remote
 
         private void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
-            int printYPosition = 20;
-            int startIndex = currentPrintPage * printYPosition;
+            int linesPerPage = 20;
+            int startIndex = currentPrintPage * linesPerPage;
 
-            for (int i = startIndex; i < Math.Min(startIndex + printYPosition, listView1.Items.Count); i++)
+            for (int i = startIndex; i < Math.Min(startIndex + linesPerPage, listView1.Items.Count); i++)
             {
                 ListViewItem item = listView1.Items[i];
                 string line = string.Join(" ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(subItem => subItem.Text));
@@ -3006,7 +3006,7 @@ namespace Esc2_counter_remote
             }
 
             currentPrintPage++;
-            e.HasMorePages = currentPrintPage * printYPosition < listView1.Items.Count;
+            e.HasMorePages = currentPrintPage * linesPerPage < listView1.Items.Count;
         }
 
         private void setCounterToolStripMenuItem_Click(object sender, EventArgs e)
