@@ -1626,7 +1626,7 @@ namespace Esc2_counter_remote
         {
             this.timer1.Stop();
 
-            byte[] frame = StringToByteArray_speed(tb_speed.Text); ;
+            byte[] frame = StringToByteArray_speed(tb_speed.Text);
             esc2Serial.Write(frame, 0, frame.Length);
             string m_speedstr = System.Text.Encoding.ASCII.GetString(frame);
             logger.Log("Send:speed:" + m_speedstr, cLogger.LogLevel.INFO);
@@ -1685,7 +1685,6 @@ namespace Esc2_counter_remote
             cb_packetID.Checked = false;
             cb_packetID.Enabled = false;
             cb_packetID.Visible = false;
-            cb_packetID.Checked = false;
         }
         void speedDisable()
         {
@@ -2061,15 +2060,15 @@ namespace Esc2_counter_remote
 
             if (rd_totalizer.Checked)
             {
-                byteList.AddRange(Encoding.ASCII.GetBytes("1".ToString()));
+                byteList.AddRange(Encoding.ASCII.GetBytes("1"));
 
                 byteList.Add(0x1f); // RS
 
-                byteList.AddRange(Encoding.ASCII.GetBytes("1".ToString()));
+                byteList.AddRange(Encoding.ASCII.GetBytes("1"));
 
                 byteList.Add(0x1f); // RS
 
-                byteList.AddRange(Encoding.ASCII.GetBytes("0".ToString()));
+                byteList.AddRange(Encoding.ASCII.GetBytes("0"));
 
                 byteList.Add(0x1f); // RS
 
@@ -2473,7 +2472,6 @@ namespace Esc2_counter_remote
             }
             cb_packetID.Enabled = false;
             cb_packetID.Visible = false;
-            cb_packetID.Checked = false;
             cb_packetID.Checked = false;
             bt_delete.Visible = false;
             rowNo_curr = 0;
