@@ -2646,7 +2646,7 @@ namespace Esc2_counter_remote
             System.Threading.Thread.Sleep(500);
             if (rd_batch.Checked)
             {
-                int itemtemp = batchNo;
+                int batchLines = batchNo;
                 if (bFinished == true)
                 {
                     ListViewItem item = itemNew_List[batchNo - 1];
@@ -2670,7 +2670,7 @@ namespace Esc2_counter_remote
                 }
                 else
                 {
-                    for (int mm = rowNo_curr; mm <= itemtemp; mm++)
+                    for (int mm = rowNo_curr; mm <= batchLines; mm++)
                     {
                         ListViewItem item = itemNew_List[mm - 1];
                         item.SubItems[6].Text = tb_count.Text;
@@ -2682,8 +2682,8 @@ namespace Esc2_counter_remote
                 }
                 speedEnable();
                 batchNo = 0;
-                entryNo -= itemtemp;
-                old_batchNo = old_batchNo + itemtemp;
+                entryNo -= batchLines;
+                old_batchNo = old_batchNo + batchLines;
                 rowNo_curr = 0;
             }
             else if (rd_totalizer.Checked == true)
